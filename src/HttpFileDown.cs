@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using ASPTypeLibrary;
+using System.EnterpriseServices;
+using Microsoft.JScript;
+using System.Runtime.InteropServices;
+
+namespace SELSARO.U8.OA
+{
+    [Guid("21089E68-C1C2-49c0-A97F-8AD2C8D87DD1")]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ComVisible(true)]
+    public class HttpFileDown : IHttpFileDown
+    {
+        public HttpFileDown()
+        {
+        }
+        public string SayHellow()
+        {
+            return "You are welcome.";
+
+        }
+
+        //转换文件名为UTF8
+        /// <summary>
+        /// 转换文件名为UTF8
+        /// </summary>
+        /// <param name="filename">源文件名</param>
+        /// <returns>需要编码的文件名</returns>
+
+        public string convertToUTF8Str(string filename)
+        {
+            string UTF8 = filename;
+            string ToReplace = Guid.NewGuid().ToString("N");//原始字符被替换的过渡字符
+            //1、文件名称为 AAA.BBB或者是延续体 AAA.BBB.CCC类型
+            int length = UTF8.IndexOf('.');
+
+            if (length != -1)
+            {
+                UTF8 = UTF8.Substring(0, length) + ToReplace + UTF8.Substring(length + 1);
+            }
+
+            UTF8 = GlobalObject.encodeURIComponent(UTF8);
+            UTF8 = UTF8.Replace(ToReplace, ".");
+
+            return UTF8;
+        }
+
+        /// <summary>
+        /// 处理用户的下载文件
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public string TransferFile(string path)
+        {
+            string UTF8 = ""; 
+            try
+            {
+                UTF8 = TransferFileImp(path);
+
+                return UTF8;
+            }
+            catch (Exception exp)
+            {
+                //如果有错误，那么直接返回错误信息
+                return exp.Message;
+            }
+        }
+
+        public string TransferFileImp(string path)
+        {
+            Response Res;
+            //（1）获取文件上下文环境
+            try
+            {
+                object _Response = ContextUtil.GetNamedProperty("Response");
+                Res = _Response as Response;
+                if (Res == null)
+                {
+                    return "创建ASPTypeLibrary.Response失败！";
+                }
+            }
+            catch (Exception e)
+            {
+                return e.Message;
+            }
+
+            //（2）开始传送文件流到客户端
+            try
+            {
+                FileInfo file = new FileInfo(path);
+                Stream os = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
+                BinaryReader os1 = new BinaryReader(os);
+                while (true)
+                {
+                    byte[] buff = os1.ReadBytes(2048);
+                    if (buff.Length > 0)
+                    {
+                        if (Res.IsClientConnected())
+                        {
+                            Res.BinaryWrite(buff);
+                            Res.Flush();
+                        }
+                        else
+                            break;
+                    }
+                    else
+                        break;
+                }
+                os1.Close();
+                os.Close();
+                return "";
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+    }
+}
