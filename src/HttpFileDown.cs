@@ -89,8 +89,8 @@ namespace SELSARO.U8.OA
             try
             {
                 FileInfo file = new FileInfo(path);
-                Stream os = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
-                BinaryReader os1 = new BinaryReader(os);
+                using Stream os = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
+                using BinaryReader os1 = new BinaryReader(os);
                 while (true)
                 {
                     byte[] buff = os1.ReadBytes(2048);
