@@ -33,11 +33,11 @@ namespace SELSARO.U8.OA
             string UTF8 = filename;
             string ToReplace = Guid.NewGuid().ToString("N");//原始字符被替换的过渡字符
             //1、文件名称为 AAA.BBB或者是延续体 AAA.BBB.CCC类型
-            int length = UTF8.IndexOf('.');
+            int dotIndex = UTF8.IndexOf('.');
 
-            if (length != -1)
+            if (dotIndex != -1)
             {
-                UTF8 = UTF8.Substring(0, length) + ToReplace + UTF8.Substring(length + 1);
+                UTF8 = UTF8.Substring(0, dotIndex) + ToReplace + UTF8.Substring(dotIndex + 1);
             }
 
             UTF8 = GlobalObject.encodeURIComponent(UTF8);
@@ -90,10 +90,10 @@ namespace SELSARO.U8.OA
             {
                 FileInfo file = new FileInfo(path);
                 using Stream os = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
-                using BinaryReader os1 = new BinaryReader(os);
+                using BinaryReader reader = new BinaryReader(os);
                 while (true)
                 {
-                    byte[] buff = os1.ReadBytes(2048);
+                    byte[] buff = reader.ReadBytes(2048);
                     if (buff.Length > 0)
                     {
                         if (Res.IsClientConnected())
@@ -107,7 +107,7 @@ namespace SELSARO.U8.OA
                     else
                         break;
                 }
-                os1.Close();
+                reader.Close();
                 os.Close();
                 return "";
             }
