@@ -53,12 +53,9 @@ namespace SELSARO.U8.OA
         /// <returns></returns>
         public string TransferFile(string path)
         {
-            string UTF8 = ""; 
             try
             {
-                UTF8 = TransferFileImp(path);
-
-                return UTF8;
+                return TransferFileImp(path);
             }
             catch (Exception exp)
             {
@@ -73,8 +70,7 @@ namespace SELSARO.U8.OA
             //（1）获取文件上下文环境
             try
             {
-                object _Response = ContextUtil.GetNamedProperty("Response");
-                Res = _Response as Response;
+                Res = ContextUtil.GetNamedProperty("Response") as Response;
                 if (Res == null)
                 {
                     return "创建ASPTypeLibrary.Response失败！";
